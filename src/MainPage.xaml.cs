@@ -408,6 +408,7 @@ namespace NextText
                 if (fileName.EndsWith("txt", StringComparison.Ordinal))
                 {
                     FileListBox.Items.Add(fileItem);
+                    SaveFileList();
                 }
 
             }
