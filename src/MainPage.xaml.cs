@@ -343,6 +343,7 @@ namespace NextText
         {
             FileListBox.Items.Clear();
             FileContentBox.Document.Blocks.Clear();
+            isContentChanged = false;
 
             try
             {
