@@ -272,7 +272,7 @@ namespace NextText
 
         private void OpenButton_Click(object sender, RoutedEventArgs e)
         {
-            SaveChanges();
+            if (!SaveChanges()) return;
             var dlg = new Microsoft.Win32.OpenFileDialog();
             dlg.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
 
@@ -361,7 +361,7 @@ namespace NextText
 
         private void ExitButton_Click(object sender, RoutedEventArgs e)
         {
-            SaveChanges();
+            if (!SaveChanges()) return;
             Application.Current.Shutdown();
         }
 
@@ -381,7 +381,7 @@ namespace NextText
 
         private void FileListPanel_Drop(object sender, DragEventArgs e)
         {
-            SaveChanges();
+            if (!SaveChanges()) return;
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 // FileDrop holds full paths; AddFileToList filters them by name.
@@ -452,7 +452,7 @@ namespace NextText
         {
             // Runs before DisplayFile, while currentFilePath still names the file being left, so
             // Yes saves to that file.
-            SaveChanges();
+            if (!SaveChanges()) return;
             var item = FileListBox.SelectedItem as FileItem;
 
             if (item != null)
@@ -465,7 +465,7 @@ namespace NextText
             }
         }
 
-        private void SaveChanges()
+        private bool SaveChanges()
         {
             if (isContentChanged)
             {
@@ -474,12 +474,14 @@ namespace NextText
                 if (result == MessageBoxResult.Yes)
                 {
                     SaveFile(currentFilePath);
+                    return !isContentChanged;
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
-                    return;
+                    return false;
                 }
             }
+            return true;
         }
 
         private void SaveFile(string filePath)
