@@ -138,6 +138,7 @@ namespace NextText
                 // editor from counting as an edit.
                 FileContentBox.Document.Blocks.Clear();
                 isContentChanged = false;
+                currentFilePath = string.Empty;
             }
             else
             {
@@ -319,7 +320,8 @@ namespace NextText
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
-            // Empty until a file has been opened, created or selected.
+            // Empty until a file has been opened, created or selected, and again after Remove or
+            // Clear empties the editor.
             if (!string.IsNullOrEmpty(currentFilePath))
             {
                 try
@@ -344,6 +346,7 @@ namespace NextText
             FileListBox.Items.Clear();
             FileContentBox.Document.Blocks.Clear();
             isContentChanged = false;
+            currentFilePath = string.Empty;
 
             try
             {
