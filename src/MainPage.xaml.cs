@@ -282,7 +282,7 @@ namespace NextText
                 try
                 {
                     var filePath = dlg.FileName;
-                    DisplayFile(filePath);
+                    if (!DisplayFile(filePath)) return;
                     AddFileToList(filePath);
                     currentFilePath = filePath;
                     isContentChanged = false;
@@ -419,12 +419,12 @@ namespace NextText
         }
 
         //Open Text Files
-        private void DisplayFile(string filePath)
+        private bool DisplayFile(string filePath)
         {
             try
             {
-                currentFilePath = filePath;
                 var fileContent = File.ReadAllText(filePath);
+                currentFilePath = filePath;
                 // Set before the text is inserted, so the TextChanged events raised while filling
                 // the editor compare against the new content.
                 initialFileContent = fileContent;
@@ -434,10 +434,12 @@ namespace NextText
                 // Loading fires TextChanged; the flag is reset so a freshly loaded file never
                 // counts as edited.
                 isContentChanged = false;
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error opening file: " + ex.Message);
+                return false;
             }
         }
 
@@ -462,7 +464,7 @@ namespace NextText
             {
                 // Status bar path; its hyperlink opens this path in Notepad.
                 FilePathText.Text = item.FilePath;
-                DisplayFile(item.FilePath);
+                if (!DisplayFile(item.FilePath)) return;
                 currentFilePath = item.FilePath;
                 isContentChanged = false;
             }
