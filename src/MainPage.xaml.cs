@@ -309,6 +309,9 @@ namespace NextText
                     var filePath = dlg.FileName;
                     File.WriteAllText(filePath, textRange.Text);
                     AddFileToList(filePath);
+                    // Editing goes on in the new file, with the saved text as the baseline.
+                    currentFilePath = filePath;
+                    initialFileContent = textRange.Text;
                     isContentChanged = false;
                 }
                 catch (Exception ex)
