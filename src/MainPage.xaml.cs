@@ -331,6 +331,7 @@ namespace NextText
                 {
                     var textRange = new TextRange(FileContentBox.Document.ContentStart, FileContentBox.Document.ContentEnd);
                     File.WriteAllText(currentFilePath, textRange.Text);
+                    initialFileContent = textRange.Text;
                     isContentChanged = false;
                 }
                 catch (Exception ex)
