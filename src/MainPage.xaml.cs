@@ -90,7 +90,7 @@ namespace NextText
         /// <summary>
         /// Persisted list, one full path per line, under the user's roaming AppData folder.
         /// </summary>
-        private string fileList = Environment.ExpandEnvironmentVariables("%AppData%\\NextText\\fileList.txt");
+        private string fileListPath = Environment.ExpandEnvironmentVariables("%AppData%\\NextText\\fileList.txt");
 
         // Members Variables
         private string initialFileContent = string.Empty;
@@ -147,16 +147,16 @@ namespace NextText
         }
 
 
-        private void RemoveFromFile(List<string> filePathToRemove)
+        private void RemoveFromFile(List<string> filePathsToRemove)
         {
 
             try
             {
-                var lines = File.ReadAllLines(fileList).ToList();
+                var lines = File.ReadAllLines(fileListPath).ToList();
                 // Whole-line, case-sensitive match; every line equal to a removed path goes,
                 // duplicates included.
-                lines.RemoveAll(line => filePathToRemove.Contains(line));
-                File.WriteAllLines(fileList, lines);
+                lines.RemoveAll(line => filePathsToRemove.Contains(line));
+                File.WriteAllLines(fileListPath, lines);
 
             }
 
@@ -208,7 +208,7 @@ namespace NextText
             try
             {
                 // Overwrites the list file with the current items in display order.
-                using (var writer = new StreamWriter(fileList))
+                using (var writer = new StreamWriter(fileListPath))
                 {
                     foreach (FileItem item in FileListBox.Items)
                     {
@@ -228,11 +228,11 @@ namespace NextText
             {
                 // On first run the folder and an empty list file are created, so later reads and
                 // rewrites of the list find a file.
-                if (File.Exists(fileList))
+                if (File.Exists(fileListPath))
                 {
                     try
                     {
-                        using (var reader = new StreamReader(fileList))
+                        using (var reader = new StreamReader(fileListPath))
                         {
                             string? filePath;
                             while ((filePath = reader.ReadLine()) != null)
@@ -261,7 +261,7 @@ namespace NextText
                         Directory.CreateDirectory(appDir);
                     }
 
-                    using (var fs = File.Create(fileList)) { }
+                    using (var fs = File.Create(fileListPath)) { }
                 }
 
             }
@@ -356,7 +356,7 @@ namespace NextText
             {
                 // Append set to false truncates the list file to zero length. Failures are
                 // ignored; the on-screen list is already cleared.
-                using (var writer = new StreamWriter(fileList, false))
+                using (var writer = new StreamWriter(fileListPath, false))
                 {
                     writer.Write(string.Empty);
                 }
