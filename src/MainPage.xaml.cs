@@ -52,7 +52,7 @@ namespace NextText
             // Settings must be read before DataContext is assigned: these properties raise no
             // change notifications, so the bindings only pick up values already present when the
             // context is set.
-            Page_Loaded();
+            LoadSettings();
 
             this.DataContext = this;
             LoadFileList();
@@ -60,7 +60,7 @@ namespace NextText
         }
 
         //For Line Spacing
-        private void Page_Loaded()
+        private void LoadSettings()
         {
             // Throws if the stored size is not an integer. Line height is font size times the
             // factor, e.g. 12 with "1.5" gives 18; any other LineSpacing value leaves _LineSpacing
@@ -72,15 +72,15 @@ namespace NextText
             switch (lineSpacing)
             {
                 case "Single":
-                    _LineSpacing = (_FontSize);
+                    _LineSpacing = _FontSize;
                     break;
 
                 case "1.5":
-                    _LineSpacing = (_FontSize) * 1.5;
+                    _LineSpacing = _FontSize * 1.5;
                     break;
 
                 case "Double":
-                    _LineSpacing = (_FontSize) * 2;
+                    _LineSpacing = _FontSize * 2;
                     break;
             }
         }
