@@ -26,11 +26,11 @@ namespace NextText
         {
            // The window handle exists only once the window is loaded.
            nint handle = (new WindowInteropHelper(this)).Handle;
-           int attributeSetResult = 35;
+           int captionColorAttribute = 35;
            int colorBgra = HexToBgraInt("#006CBE");
-           // The value is passed by reference with a size of 4 bytes, the size of an int; the
-           // returned status is ignored.
-           DwmSetWindowAttribute(handle, attributeSetResult, ref colorBgra, 4);
+           // The value is passed by reference with the size of an int; the returned status is
+           // ignored.
+           DwmSetWindowAttribute(handle, captionColorAttribute, ref colorBgra, sizeof(int));
 
            InitializeComponent();
            App.ParentWindowRef = this;
