@@ -12,7 +12,7 @@ namespace NextText
     public partial class SettingWindow : Window
     {
         //MainPageの初期化を後で行えるようにする
-        public MainPage mw;
+        public MainPage mainPage;
         
         public SettingWindow(MainPage mainPage)
         {
@@ -28,7 +28,7 @@ namespace NextText
             cmbLineSpacing.ItemsSource = new List<string> { "Single", "1.5", "Double" };
 
             //MainPageの参照を受け取り代入する（SetingsページからMainPageのプロパティを操作する場合に使う）
-            mw = mainPage;
+            this.mainPage = mainPage;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -57,8 +57,8 @@ namespace NextText
 
                 // Setting local values replaces the XAML bindings on the editor; MainPage's _Font
                 // properties keep their old values.
-                mw.FileContentBox.FontFamily = new System.Windows.Media.FontFamily(Properties.Settings.Default.FontFamily);
-                mw.FileContentBox.FontSize = int.Parse(Properties.Settings.Default.FontSize);
+                mainPage.FileContentBox.FontFamily = new System.Windows.Media.FontFamily(Properties.Settings.Default.FontFamily);
+                mainPage.FileContentBox.FontSize = int.Parse(Properties.Settings.Default.FontSize);
 
                 // Line height is size times factor: 14 with "Double" gives 28.
                 double ls = double.Parse(cmbFontSize.Text);
@@ -77,7 +77,7 @@ namespace NextText
                         break;
                 }
 
-                mw.FileContentBox.Document.LineHeight = ls;
+                mainPage.FileContentBox.Document.LineHeight = ls;
 
 
 
