@@ -567,7 +567,7 @@ namespace NextText
         }
 
 
-        private void TS_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+        private void FileListScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
             // PreviewMouseWheel tunnels, so this outer viewer handles the wheel before the
             // ListBox. Each notch scrolls one line whatever the Delta size, and Handled stops the
