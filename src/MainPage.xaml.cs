@@ -168,7 +168,7 @@ namespace NextText
         }
 
 
-        private void Window_KeyDown(object sender, KeyEventArgs e)
+        private void Page_KeyDown(object sender, KeyEventArgs e)
         {
             // Only plain Ctrl is accepted; Ctrl+Shift+S does not match.
             if (e.KeyboardDevice.Modifiers == ModifierKeys.Control && e.Key == Key.S)
@@ -373,7 +373,7 @@ namespace NextText
         }
 
         //DragAndDrop
-        private void FileListPanel_DragOver(object sender, DragEventArgs e)
+        private void FileListBox_DragOver(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
@@ -386,7 +386,7 @@ namespace NextText
             }
         }
 
-        private void FileListPanel_Drop(object sender, DragEventArgs e)
+        private void FileListBox_Drop(object sender, DragEventArgs e)
         {
             if (!SaveChanges()) return;
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
