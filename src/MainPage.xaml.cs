@@ -510,7 +510,7 @@ namespace NextText
             }
         }
 
-        private void PrintPreview_Click(object sender, RoutedEventArgs e)
+        private void Print_Click(object sender, RoutedEventArgs e)
         {
             var printDialog = new PrintDialog();
             if (printDialog.ShowDialog() == true)
@@ -586,7 +586,7 @@ namespace NextText
             e.Handled = true;
         }
 
-        private void MenuItem_Click(object sender, RoutedEventArgs e)
+        private void About_Click(object sender, RoutedEventArgs e)
         {
             // A new About page each time; its Back button returns here through the frame's
             // journal.
