@@ -234,7 +234,7 @@ namespace NextText
                     {
                         using (var reader = new StreamReader(fileListPath))
                         {
-                            string? filePath;
+                            string filePath;
                             while ((filePath = reader.ReadLine()) != null)
                             {
                                 // Lines are taken as read; an entry for a missing file only fails
